@@ -12,8 +12,8 @@ public class RobotMovement : MonoBehaviour
     public Transform target4;
 
     /// <summary>
-    /// Static, so it is shared by all robots and survives scene loads; nothing shown resets it, so
-    /// a restart starts above 7.
+    /// Static, so it is shared by all robots and survives scene loads; SimulatorManager resets it
+    /// when a run starts.
     /// </summary>
     public static int waypointsCompleted;
 

@@ -41,6 +41,7 @@ public class SimulatorManager : MonoBehaviour
         }
 
         PlayerPrefs.SetInt("cajas", 0);
+        RobotMovement.waypointsCompleted = 0;
 
         // The prefab is renamed before it is copied, so every clone gets "robot4" first and is
         // then renamed by generaRobots.

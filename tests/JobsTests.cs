@@ -61,6 +61,11 @@ public class JobsTests
         float tiempo = PlayerPrefs.GetFloat("tiempo");
         Assert.True(tiempo > 0);
         Assert.Equal(tiempo.ToString(), Program.Texto());
+
+        // robot4's route does not depend on where the boxes and clones fall, so a restart takes as long.
+        Program.Pulsar("reiniciar");
+        Program.Pulsar("iniciar");
+        Assert.Equal(tiempo, PlayerPrefs.GetFloat("tiempo"));
     }
 
     [Fact]
