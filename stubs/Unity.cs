@@ -213,7 +213,7 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            foreach (MonoBehaviour b in Behaviours(live).Where(started.Add).ToList())
+            foreach (MonoBehaviour b in live.SelectMany(Behaviours).Where(started.Add).ToList())
                 Send(b, "Start");
 
             List<Collider> colliders = Colliders().ToList();
@@ -224,12 +224,12 @@ namespace UnityEngine
                         now.Add((colliders[i], colliders[j]));
             foreach ((Collider a, Collider b) in now.Except(touching).ToList())
             {
-                foreach (MonoBehaviour m in Behaviours(new[] { a.gameObject })) Send(m, "OnTriggerEnter", b);
-                foreach (MonoBehaviour m in Behaviours(new[] { b.gameObject })) Send(m, "OnTriggerEnter", a);
+                foreach (MonoBehaviour m in Behaviours(a.gameObject)) Send(m, "OnTriggerEnter", b);
+                foreach (MonoBehaviour m in Behaviours(b.gameObject)) Send(m, "OnTriggerEnter", a);
             }
             touching = now;
 
-            foreach (MonoBehaviour b in Behaviours(live).Where(started.Contains).ToList())
+            foreach (MonoBehaviour b in live.SelectMany(Behaviours).Where(started.Contains).ToList())
                 Send(b, "Update");
 
             live.RemoveAll(destroyed.Contains);
@@ -244,7 +244,7 @@ namespace UnityEngine
 
         internal static IEnumerable<Collider> Colliders() => live.Select(o => o.GetComponent<Collider>()).Where(c => c != null);
 
-        static IEnumerable<MonoBehaviour> Behaviours(IEnumerable<GameObject> objects) => objects.SelectMany(o => o.components.OfType<MonoBehaviour>());
+        static IEnumerable<MonoBehaviour> Behaviours(GameObject o) => o.components.OfType<MonoBehaviour>();
 
         // Messages are found by name, private ones included; an exception is printed and the frame goes on.
         static void Send(MonoBehaviour b, string message, params object[] arguments)
