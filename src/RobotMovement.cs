@@ -21,11 +21,11 @@ public class RobotMovement : MonoBehaviour
     void Start()
     {
         // Only the last LookAt matters, so the robot starts facing target4.
-        transform.LookAt(new Vector3(target0.position.x,target0.position.y,target0.position.z));
-        transform.LookAt(new Vector3(target1.position.x,target1.position.y,target1.position.z));
-        transform.LookAt(new Vector3(target2.position.x,target2.position.y,target2.position.z));
-        transform.LookAt(new Vector3(target3.position.x,target3.position.y,target3.position.z));
-        transform.LookAt(new Vector3(target4.position.x,target4.position.y,target4.position.z));
+        transform.LookAt(target0.position);
+        transform.LookAt(target1.position);
+        transform.LookAt(target2.position);
+        transform.LookAt(target3.position);
+        transform.LookAt(target4.position);
     }
 
     // Update is called once per frame
@@ -35,27 +35,27 @@ public class RobotMovement : MonoBehaviour
         // The robot's own name picks which target field it steers toward, so names must be exactly
         // "robot0" to "robot4".
         if(gameObject.name == "robot0"){
-            transform.LookAt(new Vector3(target0.position.x,target0.position.y,target0.position.z));
+            transform.LookAt(target0.position);
             transform.Translate(new Vector3(0, 0, speed*Time.deltaTime));
         }
 
         if(gameObject.name == "robot1"){
-            transform.LookAt(new Vector3(target1.position.x,target1.position.y,target1.position.z));
+            transform.LookAt(target1.position);
             transform.Translate(new Vector3(0, 0, speed*Time.deltaTime));
         }
 
         if(gameObject.name == "robot2"){
-            transform.LookAt(new Vector3(target2.position.x,target2.position.y,target2.position.z));
+            transform.LookAt(target2.position);
             transform.Translate(new Vector3(0, 0, speed*Time.deltaTime));
         }
 
         if(gameObject.name == "robot3"){
-            transform.LookAt(new Vector3(target3.position.x,target3.position.y,target3.position.z));
+            transform.LookAt(target3.position);
             transform.Translate(new Vector3(0, 0, speed*Time.deltaTime));
         }
 
         if(gameObject.name == "robot4"){
-            transform.LookAt(new Vector3(target4.position.x,target4.position.y,target4.position.z));
+            transform.LookAt(target4.position);
             transform.Translate(new Vector3(0, 0, speed*Time.deltaTime));
         }
 
@@ -104,28 +104,28 @@ public class RobotMovement : MonoBehaviour
             // GetComponent returns null and the next line throws.
             target4 = other.gameObject.GetComponent<Waypoints4>().nextPoint;
 
-            transform.LookAt(new Vector3(target4.position.x,target4.position.y,target4.position.z));
+            transform.LookAt(target4.position);
             waypointsCompleted++;
         }
 
         if(other.tag == "Waypoint" && gameObject.name == "robot0"){
             target0 = other.gameObject.GetComponent<Waypoints0>().nextPoint;
-            transform.LookAt(new Vector3(target0.position.x,target0.position.y,target0.position.z));
+            transform.LookAt(target0.position);
         }
 
         if(other.tag == "Waypoint" && gameObject.name == "robot2"){
             target2 = other.gameObject.GetComponent<Waypoints2>().nextPoint;
-            transform.LookAt(new Vector3(target2.position.x,target2.position.y,target2.position.z));
+            transform.LookAt(target2.position);
         }
 
         if(other.tag == "Waypoint" && gameObject.name == "robot3"){
             target3 = other.gameObject.GetComponent<Waypoints3>().nextPoint;
-            transform.LookAt(new Vector3(target3.position.x,target3.position.y,target3.position.z));
+            transform.LookAt(target3.position);
         }
 
         if(other.tag == "Waypoint" && gameObject.name == "robot1"){
             target1 = other.gameObject.GetComponent<Waypoints1>().nextPoint;
-            transform.LookAt(new Vector3(target1.position.x,target1.position.y,target1.position.z));
+            transform.LookAt(target1.position);
         }
 
         // Any robot that touches a box removes it, whatever its route.
