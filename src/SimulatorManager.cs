@@ -20,23 +20,23 @@ public class SimulatorManager : MonoBehaviour
         int hora = SetupManager.ValorHoraDia;
         
 
-        // Azules oscuro
-        Color azulMañana = new Color32(108, 157, 192, 255); // Usa Color32 aquí
-        Color azulTarde = new Color32(192, 184, 108, 255); // Usa Color32 aquí
-        Color azulNoche = new Color32(54, 54, 97, 255); // Usa Color32 aquí
+        // Color de la luz para cada hora del día
+        Color colorMañana = new Color32(108, 157, 192, 255);
+        Color colorTarde = new Color32(192, 184, 108, 255);
+        Color colorNoche = new Color32(54, 54, 97, 255);
 
         // A value outside 0 to 2 leaves the light colour unchanged.
         switch (hora)
         {
             case 0:
-                DirectionalLight.color = azulMañana;
+                DirectionalLight.color = colorMañana;
                 break;
             case 1:
-                DirectionalLight.color = azulTarde;
+                DirectionalLight.color = colorTarde;
                 break;
 
             case 2:
-                DirectionalLight.color = azulNoche;
+                DirectionalLight.color = colorNoche;
                 break;
         }
 
